@@ -112,7 +112,7 @@ namespace MelriLix.GarlaTia
         {
             if (File.Exists(fileName))
             {
-                var fileInfo = new FileInfo(this.tbFileNamePbc.Text);
+                var fileInfo = new FileInfo(fileName);
                 long fileSize = fileInfo.Length;
                 // Each record is 64 bytes: an 8-byte header ('B','R','C',0, a UInt16 version and a
                 // UInt16 reserved), ten 4-byte floats (40 bytes) and eight UInt16 fields (16
@@ -124,9 +124,8 @@ namespace MelriLix.GarlaTia
                 {
                     GPX gpx = new GPX();
                     Track track = new Track();
-                    // The track name comes from the saved RecentBreadcrumb value.
-                    // tbFileNamePbc_TextChanged keeps this value equal to the text box.
-                    track.sName = Path.GetFileNameWithoutExtension(garlaTiaRegistryKey.GetValue("RecentBreadcrumb", "").ToString());
+                    // The track is named after the converted file.
+                    track.sName = Path.GetFileNameWithoutExtension(fileName);
                     track.sComment = "MelriLix Breadcrumbs";
                     track.sSource = "GarlaTia";
                     gpx.tracks.Add(track);

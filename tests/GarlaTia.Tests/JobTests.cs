@@ -23,6 +23,11 @@ namespace MelriLix.GarlaTia.Tests
         private const string Header = "time               ,lat     ,lon      ,altf,vkt,tck,mvar,sep ,ehpe,evpe,espe,fix";
         private static readonly XNamespace G = "http://www.topografix.com/GPX/1/1";
         private static readonly XNamespace M = "http://www.melrilix.com/gpx";
+        private static readonly string[] Settings =
+        {
+            "RecentBreadcrumb", "RecentCsv", "DropNoneFixBreadcrumbs", "PbcSplitFlights", "PbcSplitFlightsMinutes",
+            "CsvSplitFlights", "CsvSplitFlightsMinutes",
+        };
 
         // Two fixed points, two without a fix (codes 1 and 0), then a fixed point after a 27-minute gap.
         private static readonly string[] Rows =
@@ -40,13 +45,7 @@ namespace MelriLix.GarlaTia.Tests
         public JobTests()
         {
             Directory.CreateDirectory(dir);
-            Set(GarlaTiaKey, "RecentBreadcrumb", "");
-            Set(GarlaTiaKey, "RecentCsv", "");
-            Set(GarlaTiaKey, "DropNoneFixBreadcrumbs", false);
-            Set(GarlaTiaKey, "PbcSplitFlights", false);
-            Set(GarlaTiaKey, "PbcSplitFlightsMinutes", 10m);
-            Set(GarlaTiaKey, "CsvSplitFlights", false);
-            Set(GarlaTiaKey, "CsvSplitFlightsMinutes", 10m);
+            SetSettings("", "", false, false, 10m, false, 10m);
         }
 
         public void Dispose()
@@ -81,6 +80,15 @@ namespace MelriLix.GarlaTia.Tests
         }
 
         /// <summary>
+        /// Stores the GarlaTia settings in the order of Settings.
+        /// </summary>
+        private void SetSettings(params object[] values)
+        {
+            for (int i = 0; i < Settings.Length; i++)
+                Set(GarlaTiaKey, Settings[i], values[i]);
+        }
+
+        /// <summary>
         /// Imports the rows with the program's own Csv2Breadcrumbs and returns the breadcrumb file,
         /// named "flight" without an extension so that its exports don't meet the imported CSV.
         /// </summary>
@@ -105,6 +113,9 @@ namespace MelriLix.GarlaTia.Tests
             typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { args });
         }
 
+        /// <summary>
+        /// Checks that the GPX track is named after the file, and gives the points in each segment.
+        /// </summary>
         private static IEnumerable<int> PointsPerSegment(string fileName)
         {
             XElement trk = XDocument.Load(fileName + ".gpx").Root.Element(G + "trk");
@@ -119,13 +130,7 @@ namespace MelriLix.GarlaTia.Tests
             string[] texts = { "tbFileNamePbc", "tbFileNameCsv" };
             string[] checks = { "cbDropNoneFixPbc", "cbSplitFlightsPbc", "cbSplitFlightsCsv" };
             string[] minutes = { "nudSplitMinutesPbc", "nudSplitMinutesCsv" };
-            Set(GarlaTiaKey, "RecentBreadcrumb", "flight");
-            Set(GarlaTiaKey, "RecentCsv", "flight.csv");
-            Set(GarlaTiaKey, "DropNoneFixBreadcrumbs", true);
-            Set(GarlaTiaKey, "PbcSplitFlights", true);
-            Set(GarlaTiaKey, "PbcSplitFlightsMinutes", 25m);
-            Set(GarlaTiaKey, "CsvSplitFlights", true);
-            Set(GarlaTiaKey, "CsvSplitFlightsMinutes", 35m);
+            SetSettings("flight", "flight.csv", true, true, 25m, true, 35m);
             using (MainForm form = new MainForm())
             {
                 Assert.Equal(new[] { "flight", "flight.csv" }, texts.Select(n => Find<TextBox>(form, n).Text));

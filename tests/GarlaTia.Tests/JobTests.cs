@@ -51,27 +51,27 @@ namespace MelriLix.GarlaTia.Tests
         public void Dispose()
         {
             foreach (Tuple<string, string, object> value in found)
-            {
-                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(value.Item1))
-                {
-                    if (value.Item3 == null)
-                        key.DeleteValue(value.Item2, false);
-                    else
-                        key.SetValue(value.Item2, value.Item3);
-                }
-            }
+                Store(value.Item1, value.Item2, value.Item3);
             Directory.Delete(dir, true);
         }
 
         /// <summary>
-        /// Stores a value as the program does (null deletes it), remembering the one found first.
+        /// Stores a value as the program does, remembering the one found first.
         /// </summary>
         private void Set(string keyName, string valueName, object value)
         {
+            if (!found.Any(f => f.Item1 == keyName && f.Item2 == valueName))
+                found.Add(Tuple.Create(keyName, valueName, Registry.GetValue(@"HKEY_CURRENT_USER\" + keyName, valueName, null)));
+            Store(keyName, valueName, value);
+        }
+
+        /// <summary>
+        /// Stores a value; null deletes it.
+        /// </summary>
+        private static void Store(string keyName, string valueName, object value)
+        {
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(keyName))
             {
-                if (!found.Any(f => f.Item1 == keyName && f.Item2 == valueName))
-                    found.Add(Tuple.Create(keyName, valueName, key.GetValue(valueName)));
                 if (value == null)
                     key.DeleteValue(valueName, false);
                 else
@@ -88,6 +88,11 @@ namespace MelriLix.GarlaTia.Tests
                 Set(GarlaTiaKey, Settings[i], values[i]);
         }
 
+        private static void WriteCsv(string csv, IEnumerable<string> rows)
+        {
+            File.WriteAllText(csv, Header + "\n" + string.Join("\n", rows) + "\n");
+        }
+
         /// <summary>
         /// Imports the rows with the program's own Csv2Breadcrumbs and returns the breadcrumb file,
         /// named "flight" without an extension so that its exports don't meet the imported CSV.
@@ -95,7 +100,7 @@ namespace MelriLix.GarlaTia.Tests
         private string Breadcrumbs(params string[] rows)
         {
             string csv = Path.Combine(dir, "import.csv");
-            File.WriteAllText(csv, Header + "\n" + string.Join("\n", rows) + "\n");
+            WriteCsv(csv, rows);
             using (MainForm form = new MainForm())
                 Assert.True(form.Csv2Breadcrumbs(csv));
             string fileName = Path.Combine(dir, "flight");
@@ -201,7 +206,7 @@ namespace MelriLix.GarlaTia.Tests
         {
             Set(GarlaTiaKey, "CsvSplitFlights", true);
             string csv = Path.Combine(dir, "flight.csv");
-            File.WriteAllText(csv, Header + "\n" + string.Join("\n", Rows) + "\n");
+            WriteCsv(csv, Rows);
             string split = Path.Combine(dir, "flight_20200301T143000.brc");
             using (MainForm form = new MainForm())
             {

@@ -128,18 +128,19 @@ public static class RegistryHelper
             // Passing true makes the SafeRegistryHandle own hkResult and close it when disposed.
             object newhKey =
                 shrType
-                .GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(IntPtr), typeof(bool) }, null)
+                .GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(IntPtr), typeof(bool) }, null)
                 .Invoke(new object[] { hkResult, true }); // my constructor
 
             // Wrapping in a RegistryKey lets the handle be closed through the usual Close path.
             Microsoft.Win32.RegistryKey newSubKey =
                 (Microsoft.Win32.RegistryKey)typeof(Microsoft.Win32.RegistryKey)
-                .GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { newhKey.GetType(), typeof(bool), typeof(bool), typeof(bool), typeof(bool) }, null)
+                .GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { newhKey.GetType(), typeof(bool), typeof(bool), typeof(bool), typeof(bool), typeof(Microsoft.Win32.RegistryView) }, null)
                 .Invoke(new object[] {	newhKey,                                                    // handle for registry Key
 										 (permissionCheck != Microsoft.Win32.RegistryKeyPermissionCheck.ReadSubTree),	// _isWritable
 										 false,                                                      // _systemKey
 										 remoteKey,                                                        // _remoteKey
-										 false});
+										 false,                                                      // _isPerfData
+										 rk.View});                                                  // _regView
 
             // Check permission for the particular subtree - we should really do this as part of the creation process
             rkType.GetMethod("CheckSubTreePermission", instancePrivFieldFlags).Invoke(rk, new object[] { subkey, permissionCheck });

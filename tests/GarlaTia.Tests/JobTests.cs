@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using System.Xml.Serialization;
 using MelriLix.Generics;
 using Microsoft.Win32;
 using Xunit;
@@ -190,14 +193,18 @@ namespace MelriLix.GarlaTia.Tests
         }
 
         [Fact]
-        public void ExportCsvKeepsTheRowsBeforeACutOffRecord()
+        public void ExportsKeepTheRecordsBeforeACutOffRecord()
         {
             string fileName = Breadcrumbs(Rows[0], Rows[1]);
             using (FileStream stream = new FileStream(fileName, FileMode.Append))
                 stream.Write(new byte[] { (byte)'B', (byte)'R', (byte)'C', 0, 1, 0, 0, 0, 1, 2 }, 0, 10);
             using (MainForm form = new MainForm())
+            {
                 Assert.True(form.ReadBreadcrumbs2Csv(fileName));
+                form.ReadBreadcrumbs2Gpx(fileName);
+            }
             Assert.Equal(new[] { Header, Rows[0], Rows[1] }, File.ReadAllLines(fileName + ".csv"));
+            Assert.Equal(new[] { 2 }, PointsPerSegment(fileName));
         }
 
         // Job 5: with "split flights" the records after the gap go to <name>_yyyyMMddTHHmmss.brc.
@@ -231,6 +238,36 @@ namespace MelriLix.GarlaTia.Tests
             Assert.Equal(45.72, (double)first.Element(G + "geoidheight"), 3);
             Assert.Equal("90", (string)first.Element(G + "extensions").Element(M + "speed"));
             Assert.Equal("180", (string)first.Element(G + "extensions").Element(M + "course"));
+        }
+
+        // Job 4's GPX classes: number comes before type as GPX 1.1 orders them, and the dot
+        // decimals read back on a machine whose culture writes a comma.
+        [Fact]
+        public void GpxWritesNumberBeforeTypeAndReadsDotDecimalsInAnyCulture()
+        {
+            GPX gpx = new GPX();
+            WayPoint point = new WayPoint { fMagvar = 2.5f };
+            point.extensions.fSpeed = 90.5f;
+            gpx.routes.Add(new Route { sName = "r", sType = "t", nNumber = 7, routePoints = { point } });
+            gpx.tracks.Add(new Track { sName = "t", sType = "t", nNumber = 8, trackSegments = { new TrackSegment() } });
+            string fileName = Path.Combine(dir, "order.gpx");
+            gpx.Serialize(fileName);
+            XElement root = XDocument.Load(fileName).Root;
+            Assert.Equal(new[] { "name", "number", "type", "rtept" }, root.Element(G + "rte").Elements().Select(e => e.Name.LocalName));
+            Assert.Equal(new[] { "name", "number", "type", "trkseg" }, root.Element(G + "trk").Elements().Select(e => e.Name.LocalName));
+
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (StreamReader reader = new StreamReader(fileName))
+                    point = ((GPX)new XmlSerializer(typeof(GPX)).Deserialize(reader)).routes[0].routePoints[0];
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new[] { 2.5f, 90.5f }, new[] { point.fMagvar, point.extensions.fSpeed });
         }
 
         // Job 6, with no saved RecentBreadcrumb.

@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
+using System.Globalization;
 using System.Collections.Generic;
 
 namespace MelriLix.GarlaTia
@@ -79,13 +80,13 @@ namespace MelriLix.GarlaTia
             // The float lives in fMagvar. This string wrapper lets an unset (zero) value be left
             // out of the file.
             get { return GetAsString(fMagvar); }
-            set { fMagvar = float.Parse(value); }
+            set { fMagvar = float.Parse(value, new CultureInfo("en-US").NumberFormat); }
         }
         [XmlElement("geoidheight", Order = 4)]
         public string sSeparation   // Geoid separation
         {
             get { return GetAsString(fSeparation); }
-            set { fSeparation = float.Parse(value); }
+            set { fSeparation = float.Parse(value, new CultureInfo("en-US").NumberFormat); }
         }
         /// <summary>
         /// This is a plain float, so ele is always written, even at 0.
@@ -127,25 +128,25 @@ namespace MelriLix.GarlaTia
         public string sEHPE
         {
             get { return GetAsString(fEHPE); }
-            set { fEHPE = float.Parse(value); }
+            set { fEHPE = float.Parse(value, new CultureInfo("en-US").NumberFormat); }
         }
         [XmlElement("vdop", Order = 15)]
         public string sEVPE
         {
             get { return GetAsString(fEVPE); }
-            set { fEVPE = float.Parse(value); }
+            set { fEVPE = float.Parse(value, new CultureInfo("en-US").NumberFormat); }
         }
         [XmlElement("pdop", Order = 16)]
         public string sESPE
         {
             get { return GetAsString(fESPE); }
-            set { fESPE = float.Parse(value); }
+            set { fESPE = float.Parse(value, new CultureInfo("en-US").NumberFormat); }
         }
         [XmlElement("ageofdgpsdata", Order = 17)]
         public string sAgeOfDgpsData
         {
             get { return GetAsString(dAgeOfDgpsData); }
-            set { dAgeOfDgpsData = decimal.Parse(value); }
+            set { dAgeOfDgpsData = decimal.Parse(value, new CultureInfo("en-US").NumberFormat); }
         }
         [XmlElement("dgpsid", Order = 18)]
         public string sDgpsStationType
@@ -196,13 +197,13 @@ namespace MelriLix.GarlaTia
         public string sSpeed
         {
             get { return GetAsString(fSpeed); }
-            set { fSpeed = float.Parse(value); }
+            set { fSpeed = float.Parse(value, new CultureInfo("en-US").NumberFormat); }
         }
         [XmlElement("course", Namespace = "http://www.melrilix.com/gpx")]
         public string sCourse
         {
             get { return GetAsString(fCourse); }
-            set { fCourse = float.Parse(value); }
+            set { fCourse = float.Parse(value, new CultureInfo("en-US").NumberFormat); }
         }
 
         // Additional internal (not serialized because of XmlIgnore) member properties
@@ -218,23 +219,23 @@ namespace MelriLix.GarlaTia
     public class Route : Serializable
     {
         // Serialized member properties
-        [XmlElement("name")]
+        [XmlElement("name", Order = 1)]
         public string sName;
-        [XmlElement("cmt")]
+        [XmlElement("cmt", Order = 2)]
         public string sComment;
-        [XmlElement("desc")]
+        [XmlElement("desc", Order = 3)]
         public string sDescription;
-        [XmlElement("src")]
+        [XmlElement("src", Order = 4)]
         public string sSource;
-        [XmlElement("link")]
+        [XmlElement("link", Order = 5)]
         public List<Link> links = new List<Link>();
-        [XmlElement("type")]
+        [XmlElement("type", Order = 7)]
         public string sType;
 
         /// <summary>
         /// Number is stored in nNumber. Route number 0 is treated as unset and is not written.
         /// </summary>
-        [XmlElement("number")]
+        [XmlElement("number", Order = 6)]
         public string sNumber
         {
             get { return GetAsString(nNumber); }
@@ -244,7 +245,7 @@ namespace MelriLix.GarlaTia
         /// Route points reuse WayPoint and are written as rtept after the route's descriptive
         /// elements.
         /// </summary>
-        [XmlElement("rtept")]
+        [XmlElement("rtept", Order = 8)]
         public List<WayPoint> routePoints = new List<WayPoint>();
 
         // Additional internal (not serialized because of XmlIgnore) member properties
@@ -258,23 +259,23 @@ namespace MelriLix.GarlaTia
     public class Track : Serializable
     {
         // Serialized member properties
-        [XmlElement("name")]
+        [XmlElement("name", Order = 1)]
         public string sName;
-        [XmlElement("cmt")]
+        [XmlElement("cmt", Order = 2)]
         public string sComment;
-        [XmlElement("desc")]
+        [XmlElement("desc", Order = 3)]
         public string sDescription;
-        [XmlElement("src")]
+        [XmlElement("src", Order = 4)]
         public string sSource;
-        [XmlElement("link")]
+        [XmlElement("link", Order = 5)]
         public List<Link> links = new List<Link>();
-        [XmlElement("type")]
+        [XmlElement("type", Order = 7)]
         public string sType;
 
         /// <summary>
         /// Number is stored in nNumber. Track number 0 is treated as unset and is not written.
         /// </summary>
-        [XmlElement("number")]
+        [XmlElement("number", Order = 6)]
         public string sNumber
         {
             get { return GetAsString(nNumber); }
@@ -283,7 +284,7 @@ namespace MelriLix.GarlaTia
         /// <summary>
         /// Each TrackSegment is written as a trkseg holding its trkpt elements in list order.
         /// </summary>
-        [XmlElement("trkseg")]
+        [XmlElement("trkseg", Order = 8)]
         public List<TrackSegment> trackSegments = new List<TrackSegment>();
 
         // Additional internal (not serialized because of XmlIgnore) member properties

@@ -120,9 +120,9 @@ namespace MelriLix.GarlaTia
                 this.progressBarPbc.Maximum = (int)fileSize / 64;
 
                 BinaryReader br = new BinaryReader(File.Open(fileName, FileMode.Open));
+                GPX gpx = new GPX();
                 try
                 {
-                    GPX gpx = new GPX();
                     Track track = new Track();
                     // The track is named after the converted file.
                     track.sName = Path.GetFileNameWithoutExtension(fileName);
@@ -139,9 +139,9 @@ namespace MelriLix.GarlaTia
                         MelriLix.GarlaTia.WayPoint wayPoint = ReadBreadcrumb(br);
                         if (wayPoint == null)
                         {
-                            // Serializing only here means the GPX is written when a record cannot
-                            // be read cleanly. If EndOfStreamException escapes from a cut-off
-                            // record, no .gpx file is written.
+                            // The GPX is written when a record cannot be read cleanly. A record cut
+                            // off after its header throws EndOfStreamException instead, and the
+                            // catch below writes the points read before it.
                             gpx.Serialize(Path.ChangeExtension(fileName, ".gpx"));
                             break;
                         }    
@@ -174,6 +174,7 @@ namespace MelriLix.GarlaTia
                 }
                 catch (EndOfStreamException)
                 {
+                    gpx.Serialize(Path.ChangeExtension(fileName, ".gpx"));
                 }
                 finally
                 {
@@ -446,7 +447,7 @@ namespace MelriLix.GarlaTia
                 }
             }
 
-            return true;
+            return File.Exists(fileName);
         }
 
         public bool Csv2Breadcrumbs(string csvFileName)
@@ -551,7 +552,7 @@ namespace MelriLix.GarlaTia
                 sr.Close();
             }
 
-            return true;
+            return File.Exists(csvFileName);
         }
 
         private void cbSplitFlightsPbc_CheckedChanged(object sender, EventArgs e)
@@ -631,16 +632,18 @@ namespace MelriLix.GarlaTia
 
         private void btPbcToGpx_Click(object sender, EventArgs e)
         {
+            bool done = false;
             this.progressBarPbc.Visible = true;
             try
             {
                 ReadBreadcrumbs2Gpx(this.tbFileNamePbc.Text);
+                done = File.Exists(this.tbFileNamePbc.Text);
             }
             finally
             {
                 this.progressBarPbc.Visible = false;
-                // This message shows even when the file did not exist and nothing was written.
-                MessageBox.Show("GPX export successful");
+                if (done)
+                    MessageBox.Show("GPX export successful");
             }
         }
 

@@ -12,13 +12,13 @@ public static class RegistryHelper
     [DllImport("advapi32.dll", CharSet = CharSet.Auto)]
     static extern int RegCreateKeyEx(Microsoft.Win32.SafeHandles.SafeHandleZeroOrMinusOneIsInvalid hKey,
         string lpSubKey, int Reserved, string lpClass,
-        int dwOptions, int samDesigner, IntPtr lpSecurityAttributes,
+        int dwOptions, int samDesired, IntPtr lpSecurityAttributes,
         out IntPtr hkResult, out int lpdwDisposition);
 
     /// <summary>
     /// Opens or creates a volatile subkey that is not persisted to the registry
     /// </summary>
-    public static Microsoft.Win32.RegistryKey MothCreateVolatileSubKey(Microsoft.Win32.RegistryKey rk, string subkey,
+    public static Microsoft.Win32.RegistryKey CreateVolatileSubKey(Microsoft.Win32.RegistryKey rk, string subkey,
         Microsoft.Win32.RegistryKeyPermissionCheck permissionCheck)
     {
         Type rkType = rk.GetType();

@@ -87,7 +87,7 @@ namespace MelriLix.Generics
                 return rk.CreateSubKey(subkey);
             }
 
-            return RegistryHelper.MothCreateVolatileSubKey(rk, subkey, Microsoft.Win32.RegistryKeyPermissionCheck.Default);
+            return RegistryHelper.CreateVolatileSubKey(rk, subkey, Microsoft.Win32.RegistryKeyPermissionCheck.Default);
         }
 
     }

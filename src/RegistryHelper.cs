@@ -121,7 +121,7 @@ public static class RegistryHelper
         string keyName = (string)rkType.GetField("keyName", instancePrivFieldFlags).GetValue(rk);
 
         // A zero return is success; the handle is also required to be positive before wrapping it.
-        if (retval == 0 && ((IntPtr)hkResult).ToInt32() > 0)
+        if (retval == 0 && hkResult.ToInt32() > 0)
         {
             bool remoteKey = (bool)rkType.GetField("remoteKey", instancePrivFieldFlags).GetValue(rk);
 

@@ -136,7 +136,7 @@ namespace MelriLix.GarlaTia
                     bool start = false;
                     while (true)
                     {
-                        MelriLix.GarlaTia.WayPoint wayPoint = ReadBreadcrumb(br);
+                        WayPoint wayPoint = ReadBreadcrumb(br);
                         if (wayPoint == null)
                         {
                             // The GPX is written when a record cannot be read cleanly. A record cut
@@ -242,16 +242,16 @@ namespace MelriLix.GarlaTia
                 bw.Write(new byte[] { (byte)'B', (byte)'R', (byte)'C', 0 });
                 bw.Write((UInt16)1); // version
                 bw.Write((UInt16)0); // reserved
-                bw.Write((float)fLat);
-                bw.Write((float)fLon);
-                bw.Write((float)fAltitude);
-                bw.Write((float)fSpeed);
-                bw.Write((float)fCourse);
-                bw.Write((float)fMagvar);
-                bw.Write((float)fSeparation);
-                bw.Write((float)fEHPE);
-                bw.Write((float)fEVPE);
-                bw.Write((float)fESPE);
+                bw.Write(fLat);
+                bw.Write(fLon);
+                bw.Write(fAltitude);
+                bw.Write(fSpeed);
+                bw.Write(fCourse);
+                bw.Write(fMagvar);
+                bw.Write(fSeparation);
+                bw.Write(fEHPE);
+                bw.Write(fEVPE);
+                bw.Write(fESPE);
                 bw.Write((UInt16)iFixType);
                 bw.Write((UInt16)iYear);
                 bw.Write((UInt16)iMonth);
@@ -323,7 +323,7 @@ namespace MelriLix.GarlaTia
                     return false;
 
                 // The reserved word is read only to move the stream to the first float.
-                UInt16 reserved = br.ReadUInt16();
+                br.ReadUInt16();
                 return true;
             }
         }
@@ -589,13 +589,13 @@ namespace MelriLix.GarlaTia
             return null;
         }
 
-        private MelriLix.GarlaTia.WayPoint ReadBreadcrumb(BinaryReader br)
+        private WayPoint ReadBreadcrumb(BinaryReader br)
         {
             Breadcrumb mivivoWayPoint = new Breadcrumb();
             if (!mivivoWayPoint.Read(br))
                 return null;
 
-            MelriLix.GarlaTia.WayPoint gpxWayPoint = new MelriLix.GarlaTia.WayPoint();
+            WayPoint gpxWayPoint = new WayPoint();
             gpxWayPoint.fLat = mivivoWayPoint.fLat;
             gpxWayPoint.fLon = mivivoWayPoint.fLon;
             // The binary file stores altitude and separation in feet, matching the "altf" CSV

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MelriLix.GarlaTia;
 
 namespace MelriLix.GarlaTia
 {

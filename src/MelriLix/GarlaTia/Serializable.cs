@@ -31,7 +31,7 @@ namespace MelriLix.GarlaTia
         {
             // Zero and ushort.MaxValue (65535) mean unset and give null, so the element is not
             // written.
-            if (value != 0 && value != (ushort)0 && value != ushort.MaxValue)
+            if (value != 0 && value != ushort.MaxValue)
             {
                 return value.ToString();
             }
@@ -44,7 +44,7 @@ namespace MelriLix.GarlaTia
         protected string GetAsString(uint value)
         {
             // Zero and uint.MaxValue mean unset and give null, so the element is not written.
-            if (value != 0 && value != (uint)0 && value != uint.MaxValue)
+            if (value != 0 && value != uint.MaxValue)
             {
                 return value.ToString();
             }
